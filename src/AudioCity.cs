@@ -63,6 +63,8 @@ public class AudioCity : MonoBehaviour
 	// Update is called once per frame
 	void Update () 
 	{
+		//Spectrum of everything the listener hears
+		AudioListener.GetSpectrumData(spectrum, 0, FFTWindow.BlackmanHarris);
 		//Current row
 		m_CurrentIndex = (m_CurrentIndex += 1) % m_Buidlings.Count;
 		//Building (X) scaling

@@ -294,7 +294,7 @@ public class CollectibleSpawner : MonoBehaviour
 			mySpawn = Instantiate(Resources.Load("Prefabs/CollectibleBad"), spawnPosition, Random.rotation) as GameObject;
 			mySpawn.GetComponent<Collectible>().m_Translation = moveSpeed;
 			mySpawn.GetComponent<Collectible>().m_MoveSpace = m_CollectibleMoveSpace2;
-			mySpawn.GetComponent<Collectible>().m_Good = true;
+			mySpawn.GetComponent<Collectible>().m_Good = false;
 			break;
 		}
 		Destroy(mySpawn, 10);
@@ -379,4 +379,34 @@ public class CollectibleSpawner : MonoBehaviour
 			Invoke("SpawnBad", m_SpawnTime2);
 		}
 	}
+}
+
+// Which timers spawn: both kinds from SpawnGood, one kind only, or each kind on its own timer.
+public enum SpawnUpdateMode
+{
+	Both,
+	GoodOnly,
+	BadOnly,
+	Separate
+}
+
+// How SpawnGood picks good or bad items in Both mode.
+public enum DistributionMode
+{
+	Random,
+	Alternating,
+	Good25Bad75,
+	Good75Bad25
+}
+
+// The axis along which spawned items drift; Off stops spawning.
+public enum SpawnMode
+{
+	SpawnOnXAxis,
+	SpawnOnYAxis,
+	SpawnOnZAxis,
+	SpawnOnXYAxis,
+	SpawnOnXZAxis,
+	SpawnOnYZAxis,
+	Off
 }

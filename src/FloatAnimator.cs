@@ -914,3 +914,26 @@ public class FloatAnimator {
 	
 	#endregion
 }
+
+// Which end of the animation an easing function shapes.
+public enum EaseMode
+{
+	In,
+	Out,
+	InOut
+}
+
+public enum EaseFunction
+{
+	Linear,
+	Quadric,
+	Cubic,
+	Quartic,
+	Quintic,
+	Sinusoidal,
+	Exponential,
+	Circular,
+	Elastic,
+	Back,
+	Bounce
+}

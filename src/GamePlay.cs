@@ -608,6 +608,8 @@ public class GamePlay : MonoBehaviour
 
         //stop the spawning to avoid weird behaviour
         m_Spawner.Stop();
+        //stop the ghostWriter and save the ghost for the next race
+        m_GhostWriter.Stop(true);
 
         //all has been stopped, even the gameState
         MusicPlayer.Instance.ChangeMusic(MusicType.Outro);

@@ -100,6 +100,14 @@ public class MusicPlayer : MonoBehaviour {
         // keeps real time.
         if (Time.time > m_NextSongTime)
         {
+            // Trigger clips, queued as negated music IDs, play first through the Android plugin.
+            if (m_AndroidAudioQueue.Count > 0)
+            {
+                int t_MusicID = -m_AndroidAudioQueue.Dequeue();
+                ANAMusic.play(t_MusicID);
+                m_NextSongTime = Time.time + ANAMusic.getDuration(t_MusicID) / 1000.0f;
+                return;
+            }
             // Queued clips come first; once the queue is empty, the current theme's pool supplies
             // the next clip.
             if (m_AudioCue.Count > 0)
@@ -241,4 +249,15 @@ public class MusicPlayer : MonoBehaviour {
 
         return index;
     }
+}
+
+// The level values index m_GameLevelAudio.
+public enum MusicType
+{
+    Level0 = 0,
+    Level1,
+    Level2,
+    Level3,
+    Intro,
+    Outro
 }

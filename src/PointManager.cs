@@ -96,8 +96,8 @@ public class PointManager : MonoBehaviour
                 {
                     Id = Id.Substring(0, 22);
                 }
-                // Scores are used as keys, so two entries with the same score make Add throw.
-                m_Highscores.Add((int)(entry.Score), Id);                
+                // Scores are used as keys, so of two equal scores the later name is kept.
+                m_Highscores[(int)(entry.Score)] = Id;
             }
         }
         else
@@ -128,8 +128,8 @@ public class PointManager : MonoBehaviour
 
     public void SaveScore()
     {
-        // Throws if this exact point total is already in the local list.
-        m_LocalHighscores.Add(m_Points, m_CurrentOculusID);
+        // An equal point total already in the local list takes the new name.
+        m_LocalHighscores[m_Points] = m_CurrentOculusID;
         if (!(Application.platform == RuntimePlatform.WindowsEditor || Application.platform == RuntimePlatform.WindowsPlayer))
         {
             // Writes the best local score to the leaderboard, not necessarily this run's score.

@@ -238,3 +238,18 @@ public class Wiggle : MonoBehaviour
 
 
 }
+
+// Where the wiggle value comes from.
+public enum WiggleMode
+{
+	Random,
+	Curve,
+	PerlinNoise
+}
+
+// Whether the value replaces the field or is added to the value it had at Start.
+public enum WiggleApplyMode
+{
+	Replace,
+	Add
+}
