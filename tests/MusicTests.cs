@@ -1,0 +1,123 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.Audio;
+using UnityEngine.UI;
+using Xunit;
+
+public class MusicTests : World
+{
+    private Text m_Debug;
+
+    // A music player (and what p_Also makes) whose intro, outro and four level pools hold three one-second clips each.
+    private void Player(System.Action p_Also = null)
+    {
+        Scene(() =>
+        {
+            p_Also?.Invoke();
+            GameObject t_Object = new GameObject("MusicPlayer");
+            MusicPlayer t_Player = t_Object.AddComponent<MusicPlayer>();
+            t_Player.m_MixerToUse = new AudioMixer();
+            t_Player.m_AthmosClip = Tone("Athmos", 100, 1);
+            t_Player.m_IntroClip = Pool(t_Object, "Intro");
+            t_Player.m_OutroClip = Pool(t_Object, "Outro");
+            t_Player.m_GameLevelAudio = Enumerable.Range(0, 4).Select(i => Pool(t_Object, "Level" + i)).ToList();
+            t_Player.m_DebugText = m_Debug = Make<Text>("Debug");
+        });
+    }
+
+    private static SoundPool Pool(GameObject p_Object, string p_Name)
+    {
+        SoundPool t_Pool = p_Object.AddComponent<SoundPoolNumerical>();
+        t_Pool.m_Sounds = Enumerable.Range(0, 3).Select(i => Tone(p_Name + "_" + i, 220, 1)).ToList();
+        return t_Pool;
+    }
+
+    private string Playing { get { return m_Debug.text.Split('\n')[0]; } }
+
+    [Fact]
+    public void PlaysThePoolInOrderAndQueuedThemesFirst()
+    {
+        Player();
+        Host.Step();
+        Assert.Equal("Playing: Intro_1", Playing);
+        MusicPlayer.Instance.ChangeMusic(MusicType.Level2);
+        Host.Run(0.5f);
+        Assert.Equal("Playing: Intro_1", Playing);
+        Host.Run(0.6f);
+        Assert.Equal("Playing: Level2_1", Playing);
+        Host.Run(1);
+        Assert.Equal("Playing: Level2_2", Playing);
+        Host.Run(1);
+        Assert.Equal("Playing: Level2_0", Playing);
+    }
+
+    [Fact]
+    public void AskingForTheCurrentThemeQueuesNothing()
+    {
+        Player();
+        Host.Step();
+        MusicPlayer.Instance.ChangeMusic(MusicType.Intro);
+        MusicPlayer.Instance.ChangeMusic(MusicType.Outro);
+        MusicPlayer.Instance.ChangeMusic(AudioClip.Create("Jingle", 48000, 1, 48000, false), 2);
+        Host.Run(1.1f);
+        Assert.Equal("Playing: Outro_1", Playing);
+        Host.Run(1);
+        Assert.Equal("Playing: Jingle", Playing);
+        Host.Run(1);
+        Assert.Equal("Playing: Jingle", Playing);
+        Host.Run(1);
+        Assert.Equal("Playing: Outro_2", Playing);
+    }
+
+    [Fact]
+    public void ZoneClipPlaysItsLoopsThroughThePluginBeforeTheQueue()
+    {
+        WriteWav(Path.Combine(m_Folder, "Zone.wav"), 2);
+        Rigidbody t_Body = null;
+        Player(() =>
+        {
+            MusicTrigger t_Zone = Make<MusicTrigger>("Zone");
+            t_Zone.m_ClipToPlay = Tone("Zone", 220, 1);
+            t_Zone.m_NumberOfLoops = 2;
+            t_Zone.gameObject.AddComponent<BoxCollider>().isTrigger = true;
+            t_Body = Make<Rigidbody>("Player");
+            t_Body.isKinematic = true;
+            t_Body.gameObject.AddComponent<BoxCollider>();
+            t_Body.transform.position = new Vector3(0, 0, -10);
+        });
+        Host.Step();
+        MusicPlayer.Instance.ChangeMusic(MusicType.Level1);
+        t_Body.transform.position = Vector3.zero;
+        Host.Run(1.1f);
+        Assert.Single(Regex.Matches(Log, "ANAMusic.play: Zone.wav"));
+        Host.Run(2);
+        Assert.Equal(2, Regex.Matches(Log, "ANAMusic.play: Zone.wav").Count);
+        Assert.Equal("Playing: Intro_1", Playing);
+        Host.Run(2);
+        Assert.Equal("Playing: Level1_1", Playing);
+    }
+
+    // A silent mono 16-bit WAV file of the given length.
+    private static void WriteWav(string p_Path, int p_Seconds)
+    {
+        using (BinaryWriter t_Writer = new BinaryWriter(File.Create(p_Path)))
+        {
+            int t_Bytes = 48000 * 2 * p_Seconds;
+            t_Writer.Write("RIFF".ToCharArray());
+            t_Writer.Write(36 + t_Bytes);
+            t_Writer.Write("WAVEfmt ".ToCharArray());
+            t_Writer.Write(16);
+            t_Writer.Write((short)1);
+            t_Writer.Write((short)1);
+            t_Writer.Write(48000);
+            t_Writer.Write(48000 * 2);
+            t_Writer.Write((short)2);
+            t_Writer.Write((short)16);
+            t_Writer.Write("data".ToCharArray());
+            t_Writer.Write(t_Bytes);
+            t_Writer.Write(new byte[t_Bytes]);
+        }
+    }
+}
