@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using Object = UnityEngine.Object;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
@@ -43,6 +44,41 @@ public abstract class World : IDisposable
     protected static T Make<T>(string p_Name) where T : Component
     {
         return new GameObject(p_Name).AddComponent<T>();
+    }
+
+    // Loads the example's race (scene 1) and runs it past the fade-in, without the packet the
+    // scene places in the way.
+    protected static GamePlay Race()
+    {
+        GameScenes.Register();
+        Host.Start(1);
+        Object.Destroy(GameObject.Find("CollectibleBad"));
+        Host.Run(1.5f);
+        return Object.FindObjectOfType<GamePlay>();
+    }
+
+    // Stops the track where it is and lets the points for its time be paid out.
+    protected static void Freeze()
+    {
+        ValueManager.Instance.GetCurrentAnimation().enabled = false;
+        Host.Run(0.5f);
+    }
+
+    // A clone of a collectible prefab at p_Offset from the main camera, which turns to it.
+    protected static Collectible Spawn(string p_Prefab, Vector3 p_Offset)
+    {
+        Vector3 t_At = Camera.main.transform.position + p_Offset;
+        GameObject t_Item = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + p_Prefab), t_At, Quaternion.identity);
+        Camera.main.transform.LookAt(t_At);
+        return t_Item.GetComponent<Collectible>();
+    }
+
+    // A click: down in one frame, up in the next.
+    protected static void Click()
+    {
+        Host.Click(0);
+        Host.Step();
+        Host.Step();
     }
 
     // A sine clip at 48000 Hz.
