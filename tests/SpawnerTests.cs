@@ -88,6 +88,7 @@ public class SpawnerTests : World
 
         m_Spawner.m_CurrentSpawnMode = SpawnMode.SpawnOnXAxis;
         ValueManager.Instance.GetCurrentAnimation().time = 100;
+        Camera.main.GetComponent<Collider>().enabled = false;
         Assert.Equal(Vector3.zero, m_Spawner.GetPos(1.5f));
         m_Spawner.enabled = true;
         Host.Run(0.55f);

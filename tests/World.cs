@@ -64,12 +64,14 @@ public abstract class World : IDisposable
         Host.Run(0.5f);
     }
 
-    // A clone of a collectible prefab at p_Offset from the main camera, which turns to it.
+    // A clone of a collectible prefab at p_Offset from the main camera, which turns to it; good
+    // as the spawner marks it.
     protected static Collectible Spawn(string p_Prefab, Vector3 p_Offset)
     {
         Vector3 t_At = Camera.main.transform.position + p_Offset;
         GameObject t_Item = (GameObject)Object.Instantiate(Resources.Load("Prefabs/" + p_Prefab), t_At, Quaternion.identity);
         Camera.main.transform.LookAt(t_At);
+        t_Item.GetComponent<Collectible>().m_Good = p_Prefab == "CollectibleGood";
         return t_Item.GetComponent<Collectible>();
     }
 
