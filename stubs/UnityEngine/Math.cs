@@ -1,7 +1,6 @@
 // Stand-in for Unity's math types: vectors, quaternions, colours, Mathf, Random,
 // AnimationCurve, Rect, Ray and Bounds, as Unity documents them.
 using System;
-using System.Collections.Generic;
 using System.Globalization;
 
 namespace UnityEngine
@@ -45,8 +44,6 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-        public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(MathF.Max(a.x, b.x), MathF.Max(a.y, b.y), MathF.Max(a.z, b.z));
-        public static Vector3 Min(Vector3 a, Vector3 b) => new Vector3(MathF.Min(a.x, b.x), MathF.Min(a.y, b.y), MathF.Min(a.z, b.z));
 
         public static Vector3 Normalize(Vector3 v) => v.magnitude > 1e-5f ? v / v.magnitude : zero;
 
@@ -148,7 +145,6 @@ namespace UnityEngine
         public static Color white => new Color(1, 1, 1);
         public static Color black => new Color(0, 0, 0);
         public static Color yellow => new Color(1, 0.92156863f, 0.015686275f);
-        public static Color clear => new Color(0, 0, 0, 0);
 
         public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
 
@@ -181,14 +177,12 @@ namespace UnityEngine
         public static int RoundToInt(float f) => (int)MathF.Round(f);
         public static float Abs(float f) => MathF.Abs(f);
         public static float Min(float a, float b) => a < b ? a : b;
-        public static float Max(float a, float b) => a > b ? a : b;
         public static float Sqrt(float f) => MathF.Sqrt(f);
         public static float Pow(float f, float p) => MathF.Pow(f, p);
         public static float Log10(float f) => MathF.Log10(f);
         public static float Sin(float f) => MathF.Sin(f);
         public static float Cos(float f) => MathF.Cos(f);
         public static float Asin(float f) => MathF.Asin(f);
-        public static bool Approximately(float a, float b) => MathF.Abs(b - a) < MathF.Max(1e-6f * MathF.Max(MathF.Abs(a), MathF.Abs(b)), 1e-44f);
 
         // 2-D gradient (Perlin) noise: unit gradients hashed from the lattice corners.
         public static float PerlinNoise(float x, float y)
@@ -265,19 +259,6 @@ namespace UnityEngine
         public static AnimationCurve Linear(float timeStart, float valueStart, float timeEnd, float valueEnd) =>
             new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
 
-        public int AddKey(float time, float value)
-        {
-            int i = 0;
-            while (i < keys.Length && keys[i].time < time)
-            {
-                i++;
-            }
-            List<Keyframe> t_Keys = new List<Keyframe>(keys);
-            t_Keys.Insert(i, new Keyframe(time, value));
-            keys = t_Keys.ToArray();
-            return i;
-        }
-
         // Linear between keys, held at the first and last value outside them.
         public float Evaluate(float time)
         {
@@ -306,9 +287,6 @@ namespace UnityEngine
         public float x, y, width, height;
 
         public Rect(float x, float y, float width, float height) => (this.x, this.y, this.width, this.height) = (x, y, width, height);
-
-        public bool Contains(Vector2 point) =>
-            point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
     }
 
     public struct Ray
@@ -316,8 +294,6 @@ namespace UnityEngine
         public Vector3 origin, direction;
 
         public Ray(Vector3 origin, Vector3 direction) => (this.origin, this.direction) = (origin, direction.normalized);
-
-        public Vector3 GetPoint(float distance) => origin + direction * distance;
     }
 
     public struct Bounds
@@ -330,17 +306,8 @@ namespace UnityEngine
         public Vector3 min => center - extents;
         public Vector3 max => center + extents;
 
-        public bool Contains(Vector3 point) => Intersects(new Bounds(point, Vector3.zero));
-
         public bool Intersects(Bounds bounds) =>
             min.x <= bounds.max.x && max.x >= bounds.min.x && min.y <= bounds.max.y && max.y >= bounds.min.y
             && min.z <= bounds.max.z && max.z >= bounds.min.z;
-
-        public void Encapsulate(Vector3 point)
-        {
-            Vector3 t_Min = Vector3.Min(min, point), t_Max = Vector3.Max(max, point);
-            center = (t_Min + t_Max) * 0.5f;
-            size = t_Max - t_Min;
-        }
     }
 }
