@@ -484,7 +484,7 @@ public static class GameScenes
     }
 
     // A sine tone at 48000 Hz; 0 Hz is silence.
-    private static AudioClip Clip(string p_Name, float p_Seconds, float p_Hertz = 0, float p_Volume = 0.2f)
+    public static AudioClip Clip(string p_Name, float p_Seconds, float p_Hertz = 0, float p_Volume = 0.2f)
     {
         float[] t_Data = new float[(int)(48000 * p_Seconds)];
         for (int i = 0; i < t_Data.Length; i++)
@@ -497,7 +497,7 @@ public static class GameScenes
     }
 
     // A silent 16-bit mono WAV file at 8000 Hz.
-    private static byte[] Wav(int p_Seconds)
+    public static byte[] Wav(int p_Seconds)
     {
         int t_Size = p_Seconds * 16000;
         MemoryStream t_Data = new MemoryStream();

@@ -18,7 +18,7 @@ public class AudioTests : World
         AudioAnalyser t_Analyser = null;
         Scene(() =>
         {
-            AudioSource t_Source = Source("Tone", Tone("A4", 440, 1, 0.5f));
+            AudioSource t_Source = Source("Tone", GameScenes.Clip("A4", 1, 440, 0.5f));
             t_Source.playOnAwake = false;
             t_Analyser = t_Source.gameObject.AddComponent<AudioAnalyser>();
             t_Analyser.display = t_Source.gameObject.AddComponent<GUIText>();
@@ -37,8 +37,8 @@ public class AudioTests : World
         AnalyseSound t_Quiet = null, t_Loud = null;
         Scene(() =>
         {
-            t_Quiet = Source("Quiet", Tone("Quiet", 300, 1, 0.02f)).gameObject.AddComponent<AnalyseSound>();
-            t_Loud = Source("Loud", Tone("Loud", 300, 1, 0.5f)).gameObject.AddComponent<AnalyseSound>();
+            t_Quiet = Source("Quiet", GameScenes.Clip("Quiet", 1, 300, 0.02f)).gameObject.AddComponent<AnalyseSound>();
+            t_Loud = Source("Loud", GameScenes.Clip("Loud", 1, 300, 0.5f)).gameObject.AddComponent<AnalyseSound>();
             t_Loud.m_debugGui = true;
         });
         Host.Run(0.2f);
@@ -52,7 +52,7 @@ public class AudioTests : World
         AudioCity t_City = null;
         Scene(() =>
         {
-            Source("Music", Tone("Music", 100, 1));
+            Source("Music", GameScenes.Clip("Music", 1, 100));
             t_City = Make<AudioCity>("City");
             t_City.m_Spacing = new Vector2(1, 1);
             t_City.m_Scaling = new Vector3(1, 10, 1);

@@ -19,7 +19,7 @@ public class MusicTests : World
             GameObject t_Object = new GameObject("MusicPlayer");
             MusicPlayer t_Player = t_Object.AddComponent<MusicPlayer>();
             t_Player.m_MixerToUse = new AudioMixer();
-            t_Player.m_AthmosClip = Tone("Athmos", 100, 1);
+            t_Player.m_AthmosClip = GameScenes.Clip("Athmos", 1, 100);
             t_Player.m_IntroClip = Pool(t_Object, "Intro");
             t_Player.m_OutroClip = Pool(t_Object, "Outro");
             t_Player.m_GameLevelAudio = Enumerable.Range(0, 4).Select(i => Pool(t_Object, "Level" + i)).ToList();
@@ -30,7 +30,7 @@ public class MusicTests : World
     private static SoundPool Pool(GameObject p_Object, string p_Name)
     {
         SoundPool t_Pool = p_Object.AddComponent<SoundPoolNumerical>();
-        t_Pool.m_Sounds = Enumerable.Range(0, 3).Select(i => Tone(p_Name + "_" + i, 220, 1)).ToList();
+        t_Pool.m_Sounds = Enumerable.Range(0, 3).Select(i => GameScenes.Clip(p_Name + "_" + i, 1, 220)).ToList();
         return t_Pool;
     }
 
@@ -74,12 +74,12 @@ public class MusicTests : World
     [Fact]
     public void ZoneClipPlaysItsLoopsThroughThePluginBeforeTheQueue()
     {
-        WriteWav(Path.Combine(m_Folder, "Zone.wav"), 2);
+        File.WriteAllBytes(Path.Combine(m_Folder, "Zone.wav"), GameScenes.Wav(2));
         Rigidbody t_Body = null;
         Player(() =>
         {
             MusicTrigger t_Zone = Make<MusicTrigger>("Zone");
-            t_Zone.m_ClipToPlay = Tone("Zone", 220, 1);
+            t_Zone.m_ClipToPlay = GameScenes.Clip("Zone", 1, 220);
             t_Zone.m_NumberOfLoops = 2;
             t_Zone.gameObject.AddComponent<BoxCollider>().isTrigger = true;
             t_Body = Make<Rigidbody>("Player");
@@ -97,27 +97,5 @@ public class MusicTests : World
         Assert.Equal("Playing: Intro_1", Playing);
         Host.Run(2);
         Assert.Equal("Playing: Level1_1", Playing);
-    }
-
-    // A silent mono 16-bit WAV file of the given length.
-    private static void WriteWav(string p_Path, int p_Seconds)
-    {
-        using (BinaryWriter t_Writer = new BinaryWriter(File.Create(p_Path)))
-        {
-            int t_Bytes = 48000 * 2 * p_Seconds;
-            t_Writer.Write("RIFF".ToCharArray());
-            t_Writer.Write(36 + t_Bytes);
-            t_Writer.Write("WAVEfmt ".ToCharArray());
-            t_Writer.Write(16);
-            t_Writer.Write((short)1);
-            t_Writer.Write((short)1);
-            t_Writer.Write(48000);
-            t_Writer.Write(48000 * 2);
-            t_Writer.Write((short)2);
-            t_Writer.Write((short)16);
-            t_Writer.Write("data".ToCharArray());
-            t_Writer.Write(t_Bytes);
-            t_Writer.Write(new byte[t_Bytes]);
-        }
     }
 }

@@ -82,17 +82,4 @@ public abstract class World : IDisposable
         Host.Step();
         Host.Step();
     }
-
-    // A sine clip at 48000 Hz.
-    protected static AudioClip Tone(string p_Name, float p_Hertz, float p_Seconds, float p_Amplitude = 1)
-    {
-        float[] t_Data = new float[(int)(48000 * p_Seconds)];
-        for (int i = 0; i < t_Data.Length; i++)
-        {
-            t_Data[i] = p_Amplitude * Mathf.Sin(2 * Mathf.PI * p_Hertz * i / 48000f);
-        }
-        AudioClip t_Clip = AudioClip.Create(p_Name, t_Data.Length, 1, 48000, false);
-        t_Clip.SetData(t_Data, 0);
-        return t_Clip;
-    }
 }
