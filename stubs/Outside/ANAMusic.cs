@@ -8,8 +8,8 @@ using UnityEngine;
 
 public static class ANAMusic
 {
-    private static readonly Dictionary<int, (string File, int Ms)> m_Tracks = new Dictionary<int, (string File, int Ms)>();
-    private static int m_LastId;
+    private static readonly Dictionary<int, (string File, int Ms)> s_Tracks = new Dictionary<int, (string File, int Ms)>();
+    private static int s_LastId;
 
     // The flags and the callback are Android options; the game passes false and null.
     public static int load(string fileName, bool p_FlagA, bool p_FlagB, Action<int> p_Loaded, bool p_FlagC)
@@ -23,15 +23,15 @@ public static class ANAMusic
         {
             Debug.LogError("ANAMusic.load: " + fileName + ": " + e.Message);
         }
-        m_Tracks[++m_LastId] = (fileName, ms);
-        return m_LastId;
+        s_Tracks[++s_LastId] = (fileName, ms);
+        return s_LastId;
     }
 
-    public static void release(int id) => m_Tracks.Remove(id);
+    public static void release(int id) => s_Tracks.Remove(id);
 
     public static void play(int id)
     {
-        if (m_Tracks.TryGetValue(id, out var track))
+        if (s_Tracks.TryGetValue(id, out var track))
         {
             Debug.Log("ANAMusic.play: " + track.File);
         }
@@ -41,7 +41,7 @@ public static class ANAMusic
         }
     }
 
-    public static int getDuration(int id) => m_Tracks.TryGetValue(id, out var track) ? track.Ms : 0;
+    public static int getDuration(int id) => s_Tracks.TryGetValue(id, out var track) ? track.Ms : 0;
 
     // Length = size of the "data" chunk / byte rate from the "fmt " chunk.
     private static int ReadWavMilliseconds(string p_Path)

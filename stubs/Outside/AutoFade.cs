@@ -5,14 +5,14 @@ using UnityEngine;
 public static class AutoFade
 {
     // The fade colour; clear (nothing shows) until set.
-    public static Color m_Color;
+    public static Color s_Color;
 
     public static void DrawQuad()
     {
         GL.PushMatrix();
         GL.LoadOrtho();
         GL.Begin(GL.QUADS);
-        GL.Color(m_Color);
+        GL.Color(s_Color);
         GL.Vertex3(0f, 0f, -1f);
         GL.Vertex3(0f, 1f, -1f);
         GL.Vertex3(1f, 1f, -1f);

@@ -65,11 +65,11 @@ namespace Oculus.Platform
 
     public static class Leaderboards
     {
-        private static readonly Dictionary<string, List<LeaderboardEntry>> m_Boards = new Dictionary<string, List<LeaderboardEntry>>();
+        private static readonly Dictionary<string, List<LeaderboardEntry>> s_Boards = new Dictionary<string, List<LeaderboardEntry>>();
 
         public static Request<LeaderboardEntryList> GetEntries(string leaderboardName, int limit, LeaderboardFilterType filter, LeaderboardStartAt startAt)
         {
-            m_Boards.TryGetValue(leaderboardName, out List<LeaderboardEntry> entries);
+            s_Boards.TryGetValue(leaderboardName, out List<LeaderboardEntry> entries);
             var best = (entries ?? new List<LeaderboardEntry>()).OrderByDescending(e => e.Score).Take(limit);
             return Request<LeaderboardEntryList>.Answer(new LeaderboardEntryList(best.ToList()), null);
         }
@@ -79,16 +79,16 @@ namespace Oculus.Platform
         // Stand-in only: puts a user's entry on a board (replacing that user's earlier one).
         public static void AddEntry(string p_Board, string p_OculusId, long p_Score)
         {
-            if (!m_Boards.TryGetValue(p_Board, out List<LeaderboardEntry> entries))
+            if (!s_Boards.TryGetValue(p_Board, out List<LeaderboardEntry> entries))
             {
-                m_Boards[p_Board] = entries = new List<LeaderboardEntry>();
+                s_Boards[p_Board] = entries = new List<LeaderboardEntry>();
             }
             entries.RemoveAll(e => e.User.OculusID == p_OculusId);
             entries.Add(new LeaderboardEntry { User = new User { OculusID = p_OculusId }, Score = p_Score });
         }
 
         // Empties every board (for Host.Reset).
-        internal static void ResetState() => m_Boards.Clear();
+        internal static void ResetState() => s_Boards.Clear();
     }
 }
 

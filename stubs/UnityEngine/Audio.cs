@@ -3,11 +3,10 @@
 using System;
 using System.Collections.Generic;
 using FftSharp;
-using FftSharp.Windows;
 
 namespace UnityEngine
 {
-    public enum FFTWindow { Rectangular, Triangle, Hamming, Hanning, Blackman, BlackmanHarris }
+    public enum FFTWindow { BlackmanHarris }
 
     public static class AudioSettings
     {
@@ -35,15 +34,6 @@ namespace UnityEngine
             for (int i = 0; i < data.Length && m_Data.Length > 0; i++)
             {
                 m_Data[(offsetSamples * channels + i) % m_Data.Length] = data[i];
-            }
-            return true;
-        }
-
-        public bool GetData(float[] data, int offsetSamples)
-        {
-            for (int i = 0; i < data.Length && m_Data.Length > 0; i++)
-            {
-                data[i] = m_Data[(offsetSamples * channels + i) % m_Data.Length];
             }
             return true;
         }
@@ -132,7 +122,7 @@ namespace UnityEngine
         {
             float[] output = new float[2 * samples.Length];
             Mix(output, channel, 1);
-            Spectrum(samples, output, window);
+            Spectrum(samples, output);
         }
 
         internal void Mix(float[] p_Buffer, int p_Channel, float p_Gain)
@@ -150,20 +140,12 @@ namespace UnityEngine
             }
         }
 
-        // Windowed FFT of p_Signal (a power of two long); bin i is i * rate / p_Signal.Length Hz.
-        internal static void Spectrum(float[] p_Out, float[] p_Signal, FFTWindow p_Window)
+        // FFT of p_Signal (a power of two long) through the one window the game asks for
+        // (Blackman-Harris); bin i is i * rate / p_Signal.Length Hz.
+        internal static void Spectrum(float[] p_Out, float[] p_Signal)
         {
             int n = p_Signal.Length;
-            double[] w;
-            switch (p_Window)
-            {
-                case FFTWindow.Triangle: w = new Bartlett().Create(n); break;
-                case FFTWindow.Hamming: w = new Hamming().Create(n); break;
-                case FFTWindow.Hanning: w = new Hanning().Create(n); break;
-                case FFTWindow.Blackman: w = new Blackman().Create(n); break;
-                case FFTWindow.BlackmanHarris: w = BlackmanHarris(n); break;
-                default: w = new Rectangular().Create(n); break;
-            }
+            double[] w = BlackmanHarris(n);
             double[] x = new double[n];
             for (int i = 0; i < n; i++)
             {
@@ -244,7 +226,7 @@ namespace UnityEngine
                     s.Mix(output, channel, volume);
                 }
             }
-            AudioSource.Spectrum(samples, output, window);
+            AudioSource.Spectrum(samples, output);
         }
 
         internal static void ResetState()

@@ -9,9 +9,9 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double m_Time;
+        internal static double s_Time;
 
-        public static float time { get { return (float)m_Time; } }
+        public static float time { get { return (float)s_Time; } }
         public static float deltaTime { get; internal set; }
         public static float unscaledDeltaTime { get; internal set; }
         public static float fixedDeltaTime { get; internal set; }
@@ -29,24 +29,22 @@ namespace UnityEngine
         F = 102,
         P = 112,
         S = 115,
-        Mouse0 = 323,
-        Mouse1 = 324,
-        Mouse2 = 325
+        Mouse0 = 323
     }
 
     // A key given to Host.Press is down in the next frame and up in the one after.
     public static class Input
     {
-        internal static HashSet<KeyCode> m_Pending = new HashSet<KeyCode>();
-        internal static Dictionary<string, float> m_Axes = new Dictionary<string, float>();
+        internal static HashSet<KeyCode> s_Pending = new HashSet<KeyCode>();
+        internal static Dictionary<string, float> s_Axes = new Dictionary<string, float>();
         private static HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
         private static HashSet<KeyCode> s_Up = new HashSet<KeyCode>();
 
         internal static void BeginFrame()
         {
             s_Up = s_Down;
-            s_Down = m_Pending;
-            m_Pending = new HashSet<KeyCode>();
+            s_Down = s_Pending;
+            s_Pending = new HashSet<KeyCode>();
         }
 
         public static bool GetKeyDown(KeyCode p_Key)
@@ -77,7 +75,7 @@ namespace UnityEngine
         public static float GetAxis(string p_Name)
         {
             float t_Value;
-            return m_Axes.TryGetValue(p_Name, out t_Value) ? t_Value : 0;
+            return s_Axes.TryGetValue(p_Name, out t_Value) ? t_Value : 0;
         }
     }
 
@@ -101,7 +99,7 @@ namespace UnityEngine
         // Ends the host loop at the end of this frame, after OnApplicationQuit.
         public static void Quit()
         {
-            Host.m_QuitAsked = true;
+            Host.s_QuitAsked = true;
         }
 
         // Writes a blank (black) PNG of the screen's size.
@@ -180,7 +178,7 @@ namespace UnityEngine
         public static Object Load(string p_Path)
         {
             Object t_Asset;
-            return Host.m_Resources.TryGetValue(p_Path, out t_Asset) ? t_Asset : null;
+            return Host.s_Resources.TryGetValue(p_Path, out t_Asset) ? t_Asset : null;
         }
     }
 
@@ -193,8 +191,7 @@ namespace UnityEngine
     public enum CursorLockMode
     {
         None,
-        Locked,
-        Confined
+        Locked
     }
 
     public static class Cursor
@@ -254,17 +251,17 @@ namespace UnityEngine.SceneManagement
 
     public static class SceneManager
     {
-        internal static int m_Active;
+        internal static int s_Active;
 
         // Loads at the end of this frame, keeping DontDestroyOnLoad objects.
         public static void LoadScene(int p_Index)
         {
-            Host.m_PendingScene = p_Index;
+            Host.s_PendingScene = p_Index;
         }
 
         public static Scene GetActiveScene()
         {
-            return new Scene { buildIndex = m_Active };
+            return new Scene { buildIndex = s_Active };
         }
     }
 }

@@ -16,36 +16,36 @@ namespace UnityEngine
         public static string StreamingAssetsPath = "StreamingAssets";
         public static bool HasQuit { get; private set; }
 
-        internal static List<GameObject> m_Objects = new List<GameObject>();
-        internal static List<KeyValuePair<Object, float>> m_Destroys = new List<KeyValuePair<Object, float>>();
-        internal static Dictionary<string, Object> m_Resources = new Dictionary<string, Object>();
-        internal static bool m_Holding;
-        internal static int m_PendingScene = -1;
-        internal static bool m_QuitAsked;
+        internal static List<GameObject> s_Objects = new List<GameObject>();
+        internal static List<KeyValuePair<Object, float>> s_Destroys = new List<KeyValuePair<Object, float>>();
+        internal static Dictionary<string, Object> s_Resources = new Dictionary<string, Object>();
+        internal static bool s_Holding;
+        internal static int s_PendingScene = -1;
+        internal static bool s_QuitAsked;
         private static Dictionary<string, MethodInfo[]> s_Methods = new Dictionary<string, MethodInfo[]>();
 
         // Loads a scene now. Awake and OnEnable of everything the builder made run when it returns.
         public static void Start(int p_Index)
         {
-            foreach (GameObject t_Object in m_Objects.ToList())
+            foreach (GameObject t_Object in s_Objects.ToList())
             {
                 if (t_Object.transform.parent == null && !t_Object.m_Asset && !t_Object.m_Persistent)
                 {
                     DestroyNow(t_Object);
                 }
             }
-            SceneManagement.SceneManager.m_Active = p_Index;
-            m_Holding = true;
-            List<GameObject> t_Before = m_Objects.ToList();
+            SceneManagement.SceneManager.s_Active = p_Index;
+            s_Holding = true;
+            List<GameObject> t_Before = s_Objects.ToList();
             try
             {
                 Scenes[p_Index]();
             }
             finally
             {
-                m_Holding = false;
+                s_Holding = false;
             }
-            foreach (GameObject t_Object in m_Objects.Except(t_Before).ToList())
+            foreach (GameObject t_Object in s_Objects.Except(t_Before).ToList())
             {
                 if (!t_Object.m_Asset && t_Object.activeInHierarchy)
                 {
@@ -57,7 +57,7 @@ namespace UnityEngine
         // What Resources.Load(p_Path) returns; its objects stay outside every scene.
         public static void AddResource(string p_Path, Object p_Asset)
         {
-            m_Resources[p_Path] = p_Asset;
+            s_Resources[p_Path] = p_Asset;
             if (p_Asset is GameObject)
             {
                 foreach (GameObject t_Object in ((GameObject)p_Asset).Tree())
@@ -69,17 +69,17 @@ namespace UnityEngine
 
         public static void Press(KeyCode p_Key)
         {
-            Input.m_Pending.Add(p_Key);
+            Input.s_Pending.Add(p_Key);
         }
 
         public static void Click(int p_Button)
         {
-            Input.m_Pending.Add(KeyCode.Mouse0 + p_Button);
+            Input.s_Pending.Add(KeyCode.Mouse0 + p_Button);
         }
 
         public static void SetAxis(string p_Name, float p_Value)
         {
-            Input.m_Axes[p_Name] = p_Value;
+            Input.s_Axes[p_Name] = p_Value;
         }
 
         public static void Run(float p_Seconds)
@@ -98,7 +98,7 @@ namespace UnityEngine
             Time.unscaledDeltaTime = t_Step;
             Time.deltaTime = t_Step * Time.timeScale;
             Time.fixedDeltaTime = Time.deltaTime;
-            Time.m_Time += Time.deltaTime;
+            Time.s_Time += Time.deltaTime;
             Time.realtimeSinceStartup += t_Step;
             Time.frameCount++;
             Input.BeginFrame();
@@ -144,26 +144,26 @@ namespace UnityEngine
 
         public static void Reset()
         {
-            foreach (GameObject t_Object in m_Objects)
+            foreach (GameObject t_Object in s_Objects)
             {
                 t_Object.m_Destroyed = true;
                 t_Object.m_Components.ForEach(c => c.m_Destroyed = true);
             }
-            m_Objects.Clear();
-            m_Destroys.Clear();
-            m_Resources.Clear();
+            s_Objects.Clear();
+            s_Destroys.Clear();
+            s_Resources.Clear();
             Scenes.Clear();
-            m_PendingScene = -1;
-            m_QuitAsked = false;
+            s_PendingScene = -1;
+            s_QuitAsked = false;
             HasQuit = false;
-            SceneManagement.SceneManager.m_Active = 0;
-            Time.m_Time = 0;
+            SceneManagement.SceneManager.s_Active = 0;
+            Time.s_Time = 0;
             Time.realtimeSinceStartup = 0;
             Time.frameCount = 0;
             Time.timeScale = 1;
             Time.captureFramerate = 0;
-            Input.m_Pending.Clear();
-            Input.m_Axes.Clear();
+            Input.s_Pending.Clear();
+            Input.s_Axes.Clear();
             Input.BeginFrame();
             Input.BeginFrame();
             Physics.ResetState();
@@ -175,7 +175,7 @@ namespace UnityEngine
         // Components of type T on active objects in the scene, in creation order.
         internal static List<T> Live<T>() where T : Component
         {
-            return m_Objects.Where(g => !g.m_Asset && !g.m_Destroyed && g.activeInHierarchy).SelectMany(g => g.m_Components.OfType<T>()).ToList();
+            return s_Objects.Where(g => !g.m_Asset && !g.m_Destroyed && g.activeInHierarchy).SelectMany(g => g.m_Components.OfType<T>()).ToList();
         }
 
         // Awake then OnEnable, as when an object becomes active the first time.
@@ -198,7 +198,7 @@ namespace UnityEngine
 
         internal static void Wake(GameObject p_Root)
         {
-            if (m_Holding || p_Root.m_Asset)
+            if (s_Holding || p_Root.m_Asset)
             {
                 return;
             }
@@ -257,21 +257,21 @@ namespace UnityEngine
 
         private static void EndOfFrame()
         {
-            foreach (KeyValuePair<Object, float> t_Destroy in m_Destroys.ToList())
+            foreach (KeyValuePair<Object, float> t_Destroy in s_Destroys.ToList())
             {
                 if (t_Destroy.Value <= Time.time)
                 {
-                    m_Destroys.Remove(t_Destroy);
+                    s_Destroys.Remove(t_Destroy);
                     DestroyNow(t_Destroy.Key);
                 }
             }
-            if (m_PendingScene >= 0)
+            if (s_PendingScene >= 0)
             {
-                int t_Scene = m_PendingScene;
-                m_PendingScene = -1;
+                int t_Scene = s_PendingScene;
+                s_PendingScene = -1;
                 Start(t_Scene);
             }
-            if (m_QuitAsked)
+            if (s_QuitAsked)
             {
                 Send("OnApplicationQuit");
                 HasQuit = true;
@@ -313,7 +313,7 @@ namespace UnityEngine
             {
                 t_Object.m_Destroyed = true;
                 t_Object.m_Components.ForEach(c => c.m_Destroyed = true);
-                m_Objects.Remove(t_Object);
+                s_Objects.Remove(t_Object);
             }
         }
     }

@@ -207,14 +207,12 @@ namespace UnityEngine
 
     public static class Random
     {
-        private static System.Random m_Rng = new System.Random();
-
-        public static void InitState(int seed) => m_Rng = new System.Random(seed);
+        private static System.Random s_Rng = new System.Random();
 
         // 0..1, both ends included
-        public static float value => m_Rng.Next(16777217) / 16777216f;
+        public static float value => s_Rng.Next(16777217) / 16777216f;
 
-        public static int Range(int min, int max) => max <= min ? min : m_Rng.Next(min, max);
+        public static int Range(int min, int max) => max <= min ? min : s_Rng.Next(min, max);
         public static float Range(float min, float max) => min + (max - min) * value;
 
         public static Vector3 insideUnitSphere

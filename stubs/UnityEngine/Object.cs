@@ -46,7 +46,7 @@ namespace UnityEngine
         {
             if (p_Object != null)
             {
-                Host.m_Destroys.Add(new KeyValuePair<Object, float>(p_Object, Time.time + p_Delay));
+                Host.s_Destroys.Add(new KeyValuePair<Object, float>(p_Object, Time.time + p_Delay));
             }
         }
 
@@ -204,7 +204,7 @@ namespace UnityEngine
             Transform t_Transform = new Transform();
             t_Transform.m_GameObject = this;
             m_Components.Add(t_Transform);
-            Host.m_Objects.Add(this);
+            Host.s_Objects.Add(this);
         }
 
         public Transform transform { get { return (Transform)m_Components[0]; } }
@@ -275,7 +275,7 @@ namespace UnityEngine
             Component t_Component = (Component)Activator.CreateInstance(p_Type, true);
             t_Component.m_GameObject = this;
             m_Components.Add(t_Component);
-            if (!Host.m_Holding && !m_Asset && activeInHierarchy)
+            if (!Host.s_Holding && !m_Asset && activeInHierarchy)
             {
                 Host.Activate(t_Component);
             }

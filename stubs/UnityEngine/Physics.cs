@@ -10,39 +10,32 @@ namespace UnityEngine
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
 
-        // Centre and size in the object's own space.
-        internal virtual Vector3 LocalCenter { get { return Vector3.zero; } }
+        // Size in the object's own space, centred on it.
         internal virtual Vector3 LocalSize { get { return new Vector3(1, 1, 1); } }
 
-        // Rotation turns the centre only; the box stays axis-aligned.
+        // The box stays axis-aligned whatever the rotation.
         public Bounds bounds
         {
             get
             {
                 Vector3 s = transform.lossyScale;
-                Vector3 c = LocalCenter;
                 Vector3 z = LocalSize;
-                Vector3 centre = transform.position + transform.rotation * new Vector3(c.x * s.x, c.y * s.y, c.z * s.z);
-                return new Bounds(centre, new Vector3(Math.Abs(z.x * s.x), Math.Abs(z.y * s.y), Math.Abs(z.z * s.z)));
+                return new Bounds(transform.position, new Vector3(Math.Abs(z.x * s.x), Math.Abs(z.y * s.y), Math.Abs(z.z * s.z)));
             }
         }
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center { get; set; }
         public Vector3 size { get; set; } = new Vector3(1, 1, 1);
 
-        internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalSize { get { return size; } }
     }
 
     public class SphereCollider : Collider
     {
-        public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
 
-        internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 LocalSize { get { return new Vector3(2 * radius, 2 * radius, 2 * radius); } }
     }
 
@@ -53,26 +46,26 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity { get; set; }
+        private Vector3 m_Velocity;
         // Radians per second, in world space.
-        public Vector3 angularVelocity { get; set; }
+        private Vector3 m_AngularVelocity;
         public bool isKinematic { get; set; }
 
         // ForceMode.Force with mass 1: the force acts for one physics step.
         public void AddRelativeForce(float x, float y, float z)
         {
-            velocity = velocity + transform.rotation * new Vector3(x, y, z) * Time.fixedDeltaTime;
+            m_Velocity = m_Velocity + transform.rotation * new Vector3(x, y, z) * Time.fixedDeltaTime;
         }
 
         public void AddRelativeTorque(float x, float y, float z)
         {
-            angularVelocity = angularVelocity + transform.rotation * new Vector3(x, y, z) * Time.fixedDeltaTime;
+            m_AngularVelocity = m_AngularVelocity + transform.rotation * new Vector3(x, y, z) * Time.fixedDeltaTime;
         }
 
         internal void Move(float p_Dt)
         {
-            transform.position = transform.position + velocity * p_Dt;
-            Vector3 w = angularVelocity;
+            transform.position = transform.position + m_Velocity * p_Dt;
+            Vector3 w = m_AngularVelocity;
             float speed = (float)Math.Sqrt(w.x * w.x + w.y * w.y + w.z * w.z);
             if (speed > 0)
                 transform.rotation = Quaternion.AngleAxis(speed * p_Dt * 180f / (float)Math.PI, w / speed) * transform.rotation;
@@ -91,7 +84,7 @@ namespace UnityEngine
     public static class Physics
     {
         // Overlapping pairs of the last step.
-        private static List<(Collider, Collider)> m_Pairs = new List<(Collider, Collider)>();
+        private static List<(Collider, Collider)> s_Pairs = new List<(Collider, Collider)>();
 
         public static bool SphereCast(Ray ray, float radius, out RaycastHit hitInfo)
         {
@@ -161,8 +154,8 @@ namespace UnityEngine
                 }
             }
 
-            List<(Collider, Collider)> last = m_Pairs;
-            m_Pairs = pairs;
+            List<(Collider, Collider)> last = s_Pairs;
+            s_Pairs = pairs;
             foreach ((Collider a, Collider b) in pairs)
             {
                 if (last.Exists(p => ReferenceEquals(p.Item1, a) && ReferenceEquals(p.Item2, b)))
@@ -193,7 +186,7 @@ namespace UnityEngine
 
         internal static void ResetState()
         {
-            m_Pairs.Clear();
+            s_Pairs.Clear();
         }
     }
 }

@@ -28,14 +28,20 @@ namespace UnityEngine
         }
 
         // A clone gets its own instance on its first get.
-        internal override void OnCloned() { m_Instance = null; }
+        internal override void OnCloned()
+        {
+            m_Instance = null;
+        }
     }
 
     public class MeshRenderer : Renderer { }
 
     public class Shader : Object
     {
-        public static Shader Find(string name) { return new Shader { name = name }; }
+        public static Shader Find(string name)
+        {
+            return new Shader { name = name };
+        }
     }
 
     public class Material : Object
@@ -58,12 +64,39 @@ namespace UnityEngine
         }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Color GetColor(string name) { m_Colors.TryGetValue(name, out Color value); return value; }
-        public void SetColor(string name, Color value) { m_Colors[name] = value; }
-        public float GetFloat(string name) { m_Floats.TryGetValue(name, out float value); return value; }
-        public void SetFloat(string name, float value) { m_Floats[name] = value; }
-        public Vector4 GetVector(string name) { m_Vectors.TryGetValue(name, out Vector4 value); return value; }
-        public void SetVector(string name, Vector4 value) { m_Vectors[name] = value; }
+
+        public Color GetColor(string name)
+        {
+            m_Colors.TryGetValue(name, out Color value);
+            return value;
+        }
+
+        public void SetColor(string name, Color value)
+        {
+            m_Colors[name] = value;
+        }
+
+        public float GetFloat(string name)
+        {
+            m_Floats.TryGetValue(name, out float value);
+            return value;
+        }
+
+        public void SetFloat(string name, float value)
+        {
+            m_Floats[name] = value;
+        }
+
+        public Vector4 GetVector(string name)
+        {
+            m_Vectors.TryGetValue(name, out Vector4 value);
+            return value;
+        }
+
+        public void SetVector(string name, Vector4 value)
+        {
+            m_Vectors[name] = value;
+        }
     }
 
     public class Light : Behaviour
@@ -71,8 +104,7 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
     }
 
-    [System.Flags]
-    public enum DepthTextureMode { None = 0, Depth = 1, DepthNormals = 2, MotionVectors = 4 }
+    public enum DepthTextureMode { None, Depth }
 
     public class Camera : Behaviour
     {
@@ -104,8 +136,16 @@ namespace UnityEngine
     public class ParticleSystem : Component
     {
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+
+        public void Play()
+        {
+            isPlaying = true;
+        }
+
+        public void Stop()
+        {
+            isPlaying = false;
+        }
     }
 
     public static class GL
@@ -123,6 +163,7 @@ namespace UnityEngine
     public static class Gizmos
     {
         public static Color color { get; set; }
+
         public static void DrawWireCube(Vector3 center, Vector3 size) { }
     }
 
@@ -131,9 +172,15 @@ namespace UnityEngine
         // What OnGUI drew in the current frame, e.g. "Label: text", "Area: title", "Slider: 0.50".
         public static readonly List<string> Drawn = new List<string>();
 
-        public static void Label(Rect position, string text, GUIStyle style) { Drawn.Add("Label: " + text); }
+        public static void Label(Rect position, string text, GUIStyle style)
+        {
+            Drawn.Add("Label: " + text);
+        }
 
-        internal static void BeginFrame() { Drawn.Clear(); }
+        internal static void BeginFrame()
+        {
+            Drawn.Clear();
+        }
 
         internal static void ResetState()
         {
@@ -145,7 +192,11 @@ namespace UnityEngine
 
     public static class GUILayout
     {
-        public static void BeginArea(Rect screenRect, string text) { GUI.Drawn.Add("Area: " + text); }
+        public static void BeginArea(Rect screenRect, string text)
+        {
+            GUI.Drawn.Add("Area: " + text);
+        }
+
         public static void EndArea() { }
         public static void Space(float pixels) { }
 
@@ -189,7 +240,11 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset(string text) { this.text = text; }
+        public TextAsset(string text)
+        {
+            this.text = text;
+        }
+
         public string text { get; private set; }
     }
 
@@ -209,6 +264,9 @@ namespace UnityEngine.VR
 
     public static class InputTracking
     {
-        public static void Recenter() { Debug.Log("InputTracking.Recenter"); }
+        public static void Recenter()
+        {
+            Debug.Log("InputTracking.Recenter");
+        }
     }
 }

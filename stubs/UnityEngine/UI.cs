@@ -101,6 +101,7 @@ namespace UnityEngine.UI
     public class Canvas : Behaviour
     {
         public int sortingOrder { get; set; }
+
         public static void ForceUpdateCanvases() { }
     }
 }
@@ -111,7 +112,10 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; set; }
 
-        private void OnEnable() { current = this; }
+        private void OnEnable()
+        {
+            current = this;
+        }
 
         private void OnDisable()
         {
