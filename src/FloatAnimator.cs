@@ -605,7 +605,7 @@ public class FloatAnimator {
 			default:
 			{
 				t_Time = m_AktTime / m_Time;
-				t_Ret = (m_EndVal - m_StartVal) * t_Time * t_Time * t_Time * t_Time * t_Time + m_StartVal;
+				t_Ret = -(m_EndVal - m_StartVal) * ((float)System.Math.Sqrt(1 - t_Time*t_Time) - 1) + m_StartVal;
 				break;
 			}
 		}
@@ -903,7 +903,7 @@ public class FloatAnimator {
 					
 					// Same in-expression shift: Sin receives t_Time after it has been reduced by
 					// 1.
-					t_Ret = -(t_amplitude * (float)System.Math.Pow(2, -10 * (t_Time -= 1)) * (float)System.Math.Sin((t_Time * m_Time - t_s) * (2 * System.Math.PI) / t_period)) + m_StartVal;
+					t_Ret = -(t_amplitude * (float)System.Math.Pow(2, 10 * (t_Time -= 1)) * (float)System.Math.Sin((t_Time * m_Time - t_s) * (2 * System.Math.PI) / t_period)) + m_StartVal;
 				}
 				break;
 			}

@@ -137,7 +137,7 @@ public class MusicPlayer : MonoBehaviour {
             m_NextSongTime = Time.time + m_MusicSource.clip.length;
 
 			// m_DebugText must be assigned, since this runs on every clip change.
-			m_DebugText.text = "Playing: " + m_CurrentSongName + "\nUp next: " + (m_AudioCue.Count > 1 ? "PEEK: " + m_AudioCue.Peek().name : "REPEAT " + m_CurrentSongName);
+			m_DebugText.text = "Playing: " + m_CurrentSongName + "\nUp next: " + (m_AudioCue.Count > 0 ? "PEEK: " + m_AudioCue.Peek().name : "REPEAT " + m_CurrentSongName);
         }
     }
 

@@ -110,7 +110,8 @@ public class Wiggle : MonoBehaviour
 				if (nameToUseToGetProperty.Contains ("-")) {
 
 					string[] separatedNames = nameToUseToGetProperty.Split (new string[]{ " - " }, StringSplitOptions.RemoveEmptyEntries);
-					newPropInfoToSet = GetPropertyInfo (GetPropertyInfo (newObj, separatedNames [0]), separatedNames [1]);
+					newObj = GetPropertyValue (newObj, separatedNames [0]);
+					newPropInfoToSet = GetPropertyInfo (newObj, separatedNames [1]);
 				} else {
 					newPropInfoToSet = newObj.GetType ().GetProperty (nameToUseToGetProperty);
 				}

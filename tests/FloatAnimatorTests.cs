@@ -49,9 +49,13 @@ public class FloatAnimatorTests : World
     {
         FloatAnimator t_In = new FloatAnimator(0, 10, 1, false);
         FloatAnimator t_Out = new FloatAnimator(0, 10, 1, false);
+        FloatAnimator t_Circular = new FloatAnimator(0, 10, 1, false);
+        FloatAnimator t_Elastic = new FloatAnimator(0, 10, 1, false);
         Host.Run(0.25f);
         Assert.Equal(0.625f, t_In.Update(EaseMode.In, EaseFunction.Quadric), 2);
         Assert.Equal(4.375f, t_Out.Update(EaseMode.Out, EaseFunction.Quadric), 2);
+        Assert.Equal(0.3175f, t_Circular.Update(EaseMode.In, EaseFunction.Circular), 2);
+        Assert.InRange(t_Elastic.Update(EaseMode.In, EaseFunction.Elastic), -10 * Mathf.Pow(2, -7.5f), 10 * Mathf.Pow(2, -7.5f));
     }
 
     [Fact]

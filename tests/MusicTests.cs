@@ -64,7 +64,7 @@ public class MusicTests : World
         Host.Run(1.1f);
         Assert.Equal("Playing: Outro_1", Playing);
         Host.Run(1);
-        Assert.Equal("Playing: Jingle", Playing);
+        Assert.Equal("Playing: Jingle\nUp next: PEEK: Jingle", m_Debug.text);
         Host.Run(1);
         Assert.Equal("Playing: Jingle", Playing);
         Host.Run(1);

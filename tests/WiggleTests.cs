@@ -24,11 +24,14 @@ public class WiggleTests : World
     }
 
     [Fact]
-    public void CurveModeReplacesAFloatField()
+    public void CurveModeReplacesAFloatFieldDirectOrBehindTwoProperties()
     {
         Collectible t_Target = Wiggle<Collectible>("RotationSpeed", WiggleMode.Curve, WiggleApplyMode.Replace, 10, 20);
         Host.Run(0.5f);
         Assert.InRange(t_Target.RotationSpeed, 14.6f, 15.1f);
+        MeshRenderer t_Renderer = Wiggle<MeshRenderer>("material - color - r", WiggleMode.Curve, WiggleApplyMode.Replace, 0.2f, 0.4f, r => r.sharedMaterial = new Material((Shader)null));
+        Host.Run(0.5f);
+        Assert.InRange(t_Renderer.material.color.r, 0.29f, 0.31f);
     }
 
     [Fact]
