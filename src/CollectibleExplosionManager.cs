@@ -37,6 +37,9 @@ public class CollectibleExplosionManager : MonoBehaviour
     }
     void Start()
     {
+        // Instance may already have started a manager made from the prefab.
+        if (m_ExplosionsGood != null)
+            return;
         m_ExplosionsGood = new Queue<GameObject>(m_NumberOfExplosions);
         m_ExplosionsBad = new Queue<GameObject>(m_NumberOfExplosions);
         for (int i = 0; i < m_NumberOfExplosions; i++)
@@ -64,8 +67,9 @@ public class CollectibleExplosionManager : MonoBehaviour
     }
     public AudioClip GoodExplosion(Vector3 p_Position)
     {
-        // Dequeue throws if all m_NumberOfExplosions good explosions are in use and none has been
-        // returned.
+        // With all m_NumberOfExplosions good explosions in use, only the sound plays.
+        if (m_ExplosionsGood.Count == 0)
+            return m_ExplosionSound.GetClip();
         GameObject GO = m_ExplosionsGood.Dequeue();
         GO.transform.position = p_Position;
         GO.SetActive(true);
@@ -74,6 +78,8 @@ public class CollectibleExplosionManager : MonoBehaviour
     }
     public AudioClip BadExplosion(Vector3 p_Position)
     {
+        if (m_ExplosionsBad.Count == 0)
+            return m_ExplosionSound.GetClip();
         GameObject GO = m_ExplosionsBad.Dequeue();
         GO.transform.position = p_Position;
         GO.SetActive(true);

@@ -24,6 +24,9 @@ public class EndGame : MonoBehaviour
 
     void OnTriggerEnter()
     {
+        // The race has already ended on an earlier entry.
+        if (m_NewCanvas.activeSelf)
+            return;
         GameObject.Find( "Crosshair" ).SetActive( false );
         GameObject.Find( "Slider" ).SetActive( false );
         m_NewCanvas.SetActive( true );

@@ -41,6 +41,9 @@ public class ExplosionManager : MonoBehaviour
 
     void Start()
     {
+        // Instance may already have started a manager made from the prefab.
+        if (m_RunningExplosions != null)
+            return;
         m_ExplosionSource = gameObject.AddComponent<AudioSource>();
         m_ExplosionSource.playOnAwake = false;
         m_ExplosionSource.loop = false;
@@ -70,9 +73,12 @@ public class ExplosionManager : MonoBehaviour
         ExplosionImage exp = Instantiate(m_ExplosionUI);        
         exp.transform.SetParent(m_Canvas.transform, false);
         exp.PlayExplosion();
-        // Explosions are keyed by their end time, 2 seconds from now. Two explosions in the same
-        // frame share that key, and Add throws on the second.
-        m_RunningExplosions.Add(Time.time + 2,exp);
+        // Explosions are keyed by their end time, 2 seconds from now. A second explosion in the
+        // same frame would share that key, so it removes its own image after 2 seconds.
+        if (m_RunningExplosions.ContainsKey(Time.time + 2))
+            Destroy(exp.gameObject, 2.0f);
+        else
+            m_RunningExplosions.Add(Time.time + 2,exp);
         m_ExplosionSource.PlayOneShot(m_ExplsosionSounds.GetClip());
     }
 }

@@ -41,8 +41,9 @@ public class GhostPlayer : MonoBehaviour
                 pData = xml.Deserialize(reader) as PositionObject;
                 //set talent/start running-parameters for ghostplay back
                 InvokeRepeating("PlayGhost", 1.0f / ValueManager.Instance.m_GhostUpdatePerSecond, 1.0f / ValueManager.Instance.m_GhostUpdatePerSecond);
-                //set the ghost away from here
-                m_GhostObject.transform.position = pData.m_Positions[m_CurrentIndex];
+                //set the ghost away from here, if the file holds a position
+                if (pData.m_Positions.Count > 0)
+                    m_GhostObject.transform.position = pData.m_Positions[m_CurrentIndex];
             }
         }
     }

@@ -35,9 +35,8 @@ public class Wiggle : MonoBehaviour
 	void Start()
 	{
 
-		// The lookup is by type, so the first matching component on this object or its children is
-		// used.
-		m_ObjectToUse = gameObject.GetComponentInChildren(m_ComponentToUse.GetType());
+		// The assigned component is used, wherever it lives.
+		m_ObjectToUse = m_ComponentToUse;
 		// GetField replaces m_ObjectToUse and m_FieldNameToUse with the object that holds the
 		// field and the bare field name. The next lines depend on that.
 		m_FieldToUse = GetField (m_ObjectToUse, m_NameOfFieldToUse);
@@ -68,7 +67,7 @@ public class Wiggle : MonoBehaviour
 
 		if(m_ObjectToUse != null)
 		{
-			object newObj = RuntimeHelpers.GetObjectValue(((Component) gameObject.GetComponentInChildren (m_ComponentToUse.GetType())));
+			object newObj = RuntimeHelpers.GetObjectValue(m_ComponentToUse);
 
 			FieldInfo field = m_ObjectToUse.GetType().GetField(m_FieldNameToUse);
 

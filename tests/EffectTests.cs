@@ -41,8 +41,16 @@ public class EffectTests : World
         Assert.StartsWith("Hit", t_Item.GetComponent<AudioSource>().LastPlayed);
         Assert.False(t_Item.GetComponent<Renderer>().enabled);
         Assert.False(t_Item.GetComponent<Collider>().enabled);
+        // More packets than the pool holds: the last one still plays its sound, hides and goes.
+        Collectible[] t_More = Enumerable.Range(0, 8).Select(i => Spawn("CollectibleGood", new Vector3(20, i, 0))).ToArray();
+        foreach (Collectible t_Other in t_More)
+        {
+            t_Other.Explode();
+        }
+        Assert.StartsWith("Hit", t_More[7].GetComponent<AudioSource>().LastPlayed);
+        Assert.False(t_More[7].GetComponent<Renderer>().enabled);
         Host.Run(2.1f);
-        Assert.True(t_Item == null);
+        Assert.True(t_Item == null && t_More[7] == null);
         Assert.False(t_Explosion.activeSelf);
     }
 
@@ -55,19 +63,22 @@ public class EffectTests : World
         Host.Step();
         Click();
         int t_Points = PointManager.Instance.GetPoints();
-        float t_Speed = ValueManager.Instance.GetCurrentAnimation().speed;
         Collectible t_Bad = Spawn("CollectibleBad", Vector3.zero);
         Collectible t_Good = Spawn("CollectibleGood", new Vector3(0, 0.3f, 0));
+        Collectible t_Second = Spawn("CollectibleBad", new Vector3(0, -0.3f, 0));
         Host.Step();
-        Assert.True(t_Bad == null && t_Good == null);
-        Assert.Equal(t_Points - 250, PointManager.Instance.GetPoints());
-        Assert.Equal(t_Speed - 0.125f, ValueManager.Instance.GetCurrentAnimation().speed, 3);
-        GameObject t_Image = GameObject.Find("ExplosionImage(Clone)");
+        Assert.True(t_Bad == null && t_Good == null && t_Second == null);
+        Assert.Equal(t_Points - 500, PointManager.Instance.GetPoints());
+        // Two slow-downs of 0.125 reach the speed floor.
+        Assert.Equal(0.5f, ValueManager.Instance.GetCurrentAnimation().speed, 3);
+        ExplosionImage[] t_Images = Object.FindObjectsOfType<ExplosionImage>();
+        Assert.Equal(2, t_Images.Length);
+        GameObject t_Image = t_Images[0].gameObject;
         Assert.Matches("^Explode[2-5]?$", t_Image.GetComponent<Animator>().LastTrigger);
         Assert.Equal("Crash", GameObject.Find("ExplosionManager").GetComponent<AudioSource>().LastPlayed);
         Assert.Equal(0.6f, GameObject.Find("Grid").GetComponent<Image>().CurrentAlpha, 1);
         Host.Run(2.1f);
-        Assert.True(t_Image == null);
+        Assert.Empty(Object.FindObjectsOfType<ExplosionImage>());
     }
 
     [Fact]

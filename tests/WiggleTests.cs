@@ -4,7 +4,7 @@ using Xunit;
 
 public class WiggleTests : World
 {
-    // Loads a scene with a T whose field p_Field a Wiggle drives over p_Min..p_Max.
+    // Loads a scene with a T whose field p_Field a Wiggle on another object drives over p_Min..p_Max.
     private static T Wiggle<T>(string p_Field, WiggleMode p_Mode, WiggleApplyMode p_Apply, float p_Min, float p_Max, Action<T> p_Setup = null) where T : Component
     {
         T t_Target = null;
@@ -12,7 +12,7 @@ public class WiggleTests : World
         {
             t_Target = Make<T>("Target");
             p_Setup?.Invoke(t_Target);
-            Wiggle t_Wiggle = t_Target.gameObject.AddComponent<Wiggle>();
+            Wiggle t_Wiggle = Make<Wiggle>("Wiggler");
             t_Wiggle.m_ComponentToUse = t_Target;
             t_Wiggle.m_NameOfFieldToUse = p_Field;
             t_Wiggle.m_Mode = p_Mode;
