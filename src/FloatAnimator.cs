@@ -492,7 +492,7 @@ public class FloatAnimator {
 			{
 				t_Time = m_AktTime / m_Time;
                 // The factor is π/2, so the sine reaches 1 exactly when progress reaches 1.
-                t_Ret = (m_EndVal - m_StartVal) * (float)System.Math.Sin(t_Time * 1.5707963267948966) + m_StartVal;
+                t_Ret = (m_EndVal - m_StartVal) * (float)System.Math.Sin(t_Time * (System.Math.PI / 2)) + m_StartVal;
 				break;
 			}
 			case EaseMode.InOut:
@@ -504,7 +504,7 @@ public class FloatAnimator {
 			default:
 			{
 				t_Time = m_AktTime / m_Time;
-                t_Ret = -(m_EndVal - m_StartVal) * (float)System.Math.Cos(t_Time * 1.5707963267948966) + (m_EndVal - m_StartVal) + m_StartVal;
+                t_Ret = -(m_EndVal - m_StartVal) * (float)System.Math.Cos(t_Time * (System.Math.PI / 2)) + (m_EndVal - m_StartVal) + m_StartVal;
 				break;
 			}
 		}
