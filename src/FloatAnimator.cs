@@ -700,7 +700,7 @@ public class FloatAnimator {
 		return t_Ret;
 	}
 	
-	private float BounceHelper2(float t, float b, float c, float d)
+	private float BounceInHelper(float t, float b, float c, float d)
 	{
 		// Plays the bounce backwards in time, turning ease-out into ease-in: the change minus the
 		// out-curve at d - t.
@@ -735,7 +735,7 @@ public class FloatAnimator {
 					// Each half runs the bounce at doubled time with base 0 and is scaled by 0.5,
 					// so the first half covers half the change and the second starts from the
 					// midpoint.
-					t_Ret = BounceHelper2(m_AktTime*2.0f, 0.0f, m_EndVal - m_StartVal, m_Time) * 0.5f + m_StartVal;
+					t_Ret = BounceInHelper(m_AktTime*2.0f, 0.0f, m_EndVal - m_StartVal, m_Time) * 0.5f + m_StartVal;
 				}
 				else 
 				{
@@ -745,7 +745,7 @@ public class FloatAnimator {
 			}
 			default:
 			{
-				t_Ret = BounceHelper2(m_AktTime, m_StartVal, m_EndVal - m_StartVal, m_Time);
+				t_Ret = BounceInHelper(m_AktTime, m_StartVal, m_EndVal - m_StartVal, m_Time);
 				break;
 			}
 		}
