@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using System.Runtime.CompilerServices;
 using System.Reflection;
 
 /// <summary>
@@ -67,7 +66,7 @@ public class Wiggle : MonoBehaviour
 
 		if(m_ObjectToUse != null)
 		{
-			object newObj = RuntimeHelpers.GetObjectValue(m_ComponentToUse);
+			object newObj = m_ComponentToUse;
 
 			FieldInfo field = m_ObjectToUse.GetType().GetField(m_FieldNameToUse);
 
