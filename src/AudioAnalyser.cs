@@ -34,7 +34,7 @@ public class AudioAnalyser : MonoBehaviour
 		for (i = 0; i < this.qSamples; i++) {
 			sum += this.samples[i]*this.samples[i]; // sum squared samples
 		}
-		this.rmsValue = (float) Mathf.Sqrt(sum/this.qSamples); // rms = square root of average
+		this.rmsValue = Mathf.Sqrt(sum/this.qSamples); // rms = square root of average
 		// A silent buffer gives negative infinity here, which the clamp then replaces with -160.
 		this.dbValue = 20.0f * Mathf.Log10(this.rmsValue/this.refValue); // calculate the db value
 		if (this.dbValue < -160) {
